@@ -139,7 +139,6 @@ namespace RechnungsChecker
             // 
             TextBoxPrefix.Location = new Point(139, 107);
             TextBoxPrefix.Name = "TextBoxPrefix";
-            TextBoxPrefix.PlaceholderText = "JTL-";
             TextBoxPrefix.Size = new Size(274, 23);
             TextBoxPrefix.TabIndex = 5;
             // 

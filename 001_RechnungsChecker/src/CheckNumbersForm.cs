@@ -1,5 +1,4 @@
 using ecoDMS.Library;
-using IxnotorLibrary.Serilog;
 using IxnotorLibrary.Erweiterungen;
 using RechnungsChecker.Core;
 using RechnungsChecker.Core.Jtl;

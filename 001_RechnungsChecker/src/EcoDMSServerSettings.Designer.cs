@@ -141,7 +141,6 @@ namespace RechnungsChecker
             // 
             this.tbUsername.Location = new System.Drawing.Point(102, 80);
             this.tbUsername.Name = "tbUsername";
-            this.tbUsername.PlaceholderText = "ecodms";
             this.tbUsername.Size = new System.Drawing.Size(195, 23);
             this.tbUsername.TabIndex = 7;
             // 
@@ -158,7 +157,6 @@ namespace RechnungsChecker
             // 
             this.tbPort.Location = new System.Drawing.Point(102, 51);
             this.tbPort.Name = "tbPort";
-            this.tbPort.PlaceholderText = "8180";
             this.tbPort.Size = new System.Drawing.Size(195, 23);
             this.tbPort.TabIndex = 5;
             // 

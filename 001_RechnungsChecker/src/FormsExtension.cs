@@ -53,10 +53,15 @@ namespace RechnungsChecker
 		/// <param name="source">Die Datenquelle. Für den enormem Fall von nicht DataTables, bitte die Abfrage in einen Datensatz oder Liste umwandeln lassen.</param>
 		/// <param name="display">Der Spalten- / Eigenschaftsname der für die Anzeige verwendet werden soll.</param>
 		/// <param name="value">Der Spalten- / Eigenschaftsname der die Nummer wiedergibt.</param>
-		public static void SetComboBoxSource(ComboBox cb, object source, string display = null, string value = null)
+		public static void SetComboBoxSource(this ComboBox cb, object source, string display = null, string value = null)
 		{
 			// The binding source is set before DisplayMember and ValueMember, so the names are
 			// applied against the bound list.
+			// Mono's BindingSource shows nothing for a sequence that is not a list, so such a source is
+			// copied into a list of its own item type first.
+			var itemType = source?.GetType().GetInterfaces().FirstOrDefault(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(System.Collections.Generic.IEnumerable<>))?.GetGenericArguments()[0];
+			if (!(source is System.Collections.IList) && itemType != null)
+				source = System.Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(itemType), source);
 			cb.DataSource = new BindingSource(source, null);
 			// With no name given, the current DisplayMember stays in place.
 			if (!string.IsNullOrWhiteSpace(display))

@@ -136,7 +136,7 @@ public partial class JtlDokumentSettings : UserControl
                         if (!string.IsNullOrWhiteSpace(attributeData) && attribute.ClassificationContent != null && !attribute.ClassificationContent.Contains(attributeData))
                         {
                             validateStringBuilder.AppendLine($"Der ausgewählte Wert des Attributs \"{attribute.Name}\" ist nicht Teil der erlaubten Werte!");
-                            validateStringBuilder.AppendLine($"Erlaubte Werte: {string.Join(',', attribute.ClassificationContent)}");
+                            validateStringBuilder.AppendLine($"Erlaubte Werte: {string.Join(",", attribute.ClassificationContent)}");
                             cell.Style.BackColor = Color.Red;
                         }
                     }

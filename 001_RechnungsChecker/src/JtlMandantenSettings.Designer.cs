@@ -1,8 +1,6 @@
 using ecoDMS.Library;
 using RechnungsChecker.Core;
 using RechnungsChecker.Core.Jtl;
-using RechnungsChecker.Core.Settings;
-using RechnungsChecker.Desktop.Utilities;
 
 namespace RechnungsChecker
 {
@@ -118,7 +116,6 @@ namespace RechnungsChecker
             // 
             tbJtlDatabase.Location = new Point(103, 57);
             tbJtlDatabase.Name = "tbJtlDatabase";
-            tbJtlDatabase.PlaceholderText = "eazybusiness";
             tbJtlDatabase.Size = new Size(208, 23);
             tbJtlDatabase.TabIndex = 4;
             // 
@@ -135,7 +132,6 @@ namespace RechnungsChecker
             // 
             tbJtlUsername.Location = new Point(103, 86);
             tbJtlUsername.Name = "tbJtlUsername";
-            tbJtlUsername.PlaceholderText = "sa";
             tbJtlUsername.Size = new Size(208, 23);
             tbJtlUsername.TabIndex = 6;
             // 
@@ -151,7 +147,6 @@ namespace RechnungsChecker
             // 
             tbJtlServer.Location = new Point(103, 28);
             tbJtlServer.Name = "tbJtlServer";
-            tbJtlServer.PlaceholderText = "MEIN-PC\\JTLWAWI";
             tbJtlServer.Size = new Size(208, 23);
             tbJtlServer.TabIndex = 2;
             // 

@@ -1,7 +1,5 @@
 using RechnungsChecker.Core;
 using RechnungsChecker.Core.Jtl;
-using RechnungsChecker.Core.Settings;
-using RechnungsChecker.Desktop.Utilities;
 using ecoDMS.Library;
 
 namespace RechnungsChecker
@@ -277,7 +275,7 @@ namespace RechnungsChecker
         {
             // Fires Validating on the child controls so the rules registered in AddValidation are
             // checked before the result is read.
-            this.ValidateChildren(ValidationConstraints.Controls);
+            this.ValidateChildren(ValidationConstraints.Enabled);
             return Validation.Validation.IsValid(this);
         }
 
