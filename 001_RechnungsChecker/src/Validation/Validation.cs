@@ -83,7 +83,9 @@ namespace Validation
         public static List<string> GetChildErrors(this Control control)
         {
             List<string> errors = new List<string>(); // Create a new list to return.
-            string error = control.GetError(); // Get the error message of the given control.
+            // Only registered controls can carry an error. Asking Mono's provider about any other control
+            // adds an icon window to its parent, which this walk would then visit without end.
+            string error = _validations.ContainsKey(control) ? control.GetError() : null; // Get the error message of the given control.
             if (!string.IsNullOrWhiteSpace(error)) // If the error message of the control is a non-empty string...
             {
                 errors.Add(error);
@@ -237,9 +239,9 @@ namespace Validation
             // This clears the error of every control on the shared provider, not only this control
             // and its children. Recursing into each child calls it again.
             _errorProvider.Clear(); // Clear all errors.
-            // Also covers the case where the control was never registered, so its own error is set
-            // explicitly as well.
-            _errorProvider.SetError(control, string.Empty); // Set the control/form's error to an empty string.
+            // Only registered controls can carry an error; see GetChildErrors for why others are left out.
+            if (_validations.ContainsKey(control))
+                _errorProvider.SetError(control, string.Empty); // Set the control/form's error to an empty string.
             if (control.HasChildren) // If the control has children...
             {
                 foreach (System.Windows.Forms.Control child in control.Controls) // iterate through the children.
