@@ -327,7 +327,8 @@ namespace RechnungsChecker
             // ecoDMS validation fails until a new one is chosen.
             if (selected != removed) // Wenn der nicht entfernte wieder ausgewählt ist
             {
-                cbEcoServer.SelectedIndex = selected;
+                // A server removed before the selected one moves the selected one up a place.
+                cbEcoServer.SelectedIndex = selected > removed ? selected - 1 : selected;
             }
         }
 
