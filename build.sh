@@ -9,7 +9,7 @@ if [ "${1:-}" = "test" ]; then
   export MONO_IOMAP=all
   set +e
   xvfb-run -a mono "$pakete/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
-    tests/RechnungsChecker.Tests/bin/Release/RechnungsChecker.Tests.dll -parallel none | tee /tmp/rc-tests.log
+    tests/RechnungsChecker.Tests/bin/Release/RechnungsChecker.Tests.dll -parallel none -noshadow | tee /tmp/rc-tests.log
   status=${PIPESTATUS[0]}
   set -e
   # The runner's summary as a plain "N passed, N failed" line.
