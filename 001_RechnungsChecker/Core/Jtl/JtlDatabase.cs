@@ -46,19 +46,20 @@ namespace RechnungsChecker.Core.Jtl
 			_settings = settings;
 		}
 
+		public string ConnectionString => new SqlConnectionStringBuilder
+		{
+			DataSource = _settings.Server,
+			InitialCatalog = _settings.Database,
+			UserID = _settings.Username,
+			Password = _settings.Password,
+			ConnectTimeout = 5,
+			Encrypt = false,
+			Pooling = false
+		}.ConnectionString;
+
 		private SqlConnection Verbinde()
 		{
-			var builder = new SqlConnectionStringBuilder
-			{
-				DataSource = _settings.Server,
-				InitialCatalog = _settings.Database,
-				UserID = _settings.Username,
-				Password = _settings.Password,
-				ConnectTimeout = 5,
-				Encrypt = false,
-				Pooling = false
-			};
-			var verbindung = new SqlConnection(builder.ConnectionString);
+			var verbindung = new SqlConnection(ConnectionString);
 			verbindung.Open();
 			return verbindung;
 		}
