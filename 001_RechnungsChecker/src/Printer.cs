@@ -62,7 +62,9 @@ public class Printer
             for (; _line < block.Lines.Count; _line++)
             {
                 var (text, font) = block.Lines[_line];
-                text = Umbrechen(e.Graphics, text, font, bereich.Width - block.Margin.Links);
+                // Mono's print surface draws text about a third wider than it measures it, so lines are
+                // broken at three quarters of the width.
+                text = Umbrechen(e.Graphics, text, font, (bereich.Width - block.Margin.Links) * 0.75f);
                 var hoehe = e.Graphics.MeasureString(text, font).Height;
                 if (seiteBegonnen && y + hoehe > bereich.Bottom)
                 {
