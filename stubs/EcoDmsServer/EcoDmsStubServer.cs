@@ -59,7 +59,6 @@ namespace EcoDmsServer
 		private long _uploads, _downloads;
 
 		public int Port { get; }
-		public IReadOnlyList<Dokument> Dokumente { get { lock (_lock) return _dokumente.ToList(); } }
 
 		public EcoDmsStubServer(int port, string benutzer, string passwort, string archivDatei = null)
 		{
