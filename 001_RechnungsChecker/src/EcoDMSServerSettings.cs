@@ -358,8 +358,8 @@ public partial class EcoDmsServerSettings : UserControl, IValidatingControl, INa
             "Es muss ein Server angegeben werden");
         tbPort.AddValidation(() => !string.IsNullOrWhiteSpace(tbPort.Text),
             "Es muss ein Port angegeben werden");
-        // Only checks that the port is an int. No range is enforced, so 0 or 99999 pass. The
-        // "8180" in the box is placeholder text only, and an empty port fails validation.
+        // Only checks that the port is an int. No range is enforced, so 0 or 99999 pass, and an
+        // empty port fails validation.
         tbPort.AddValidation(() => int.TryParse(tbPort.Text, out _), "Der Port muss eine Zahl sein");
         tbUsername.AddValidation(() => !string.IsNullOrWhiteSpace(tbUsername.Text),
             "Es muss ein Benutzer angegeben werden");
