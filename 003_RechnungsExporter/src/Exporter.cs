@@ -8,17 +8,6 @@ using Serilog;
 namespace RechnungsExporter;
 
 /// <summary>
-/// The scheduled run: loads the configuration the desktop program saves and runs the export.
-/// </summary>
-public static class Program
-{
-    public static async Task<int> Main()
-    {
-        return (int)await new Exporter(RechnungsCheckerConfiguration.Load()).RunAsync();
-    }
-}
-
-/// <summary>
 /// Checks every Mandant's documents of the current month against ecoDMS as the main window does,
 /// writes and archives what is missing where "Automatische Nacharchivierung?" is on, then mails and
 /// archives the report.

@@ -1,3 +1,5 @@
+using RechnungsChecker.Core;
+
 namespace RechnungsExporter;
 
 
@@ -9,4 +11,15 @@ public enum ExitCodes
 {
     Success = 0,
     Fehler = 1,
+}
+
+/// <summary>
+/// The scheduled run: loads the configuration the desktop program saves and runs the export.
+/// </summary>
+public static class Program
+{
+    public static async Task<int> Main()
+    {
+        return (int)await new Exporter(RechnungsCheckerConfiguration.Load()).RunAsync();
+    }
 }

@@ -40,7 +40,6 @@ namespace Microsoft.Win32.TaskScheduler
 	public class ExecAction : Action
 	{
 		public string Path { get; set; }
-		public string Arguments { get; set; }
 	}
 
 	public class TaskDefinition
