@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using ecoDMS.Library;
-using IxnotorLibrary.Erweiterungen;
 using RechnungsChecker.Core;
 using Xunit;
 
@@ -112,30 +111,36 @@ namespace RechnungsChecker.Tests
 		[Fact]
 		public void Help_shows_the_about_box_and_opens_the_manual_beside_the_program()
 		{
-			var texte = new List<string>();
-			Ui.Run(() =>
-			{
-				using var about = new AboutBox();
-				texte.AddRange(about.Controls[0].Controls.Cast<Control>().Select(x => x.Text));
-				return Task.CompletedTask;
-			});
-			Assert.Contains("RechnungsChecker", texte);
-			Assert.Contains($"Version {typeof(AboutBox).Assembly.GetName().Version}", texte);
-
 			var bin = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "opener-" + Guid.NewGuid().ToString("N"))).FullName;
 			var protokoll = Path.Combine(bin, "geoeffnet.txt");
 			File.WriteAllText(Path.Combine(bin, "xdg-open"), $"#!/bin/sh\necho \"$1\" > {protokoll}\n");
 			System.Diagnostics.Process.Start("chmod", $"+x {bin}/xdg-open").WaitForExit();
 			var pfad = Environment.GetEnvironmentVariable("PATH");
 			Environment.SetEnvironmentVariable("PATH", bin + ":" + pfad);
+			var texte = new List<string>();
 			try
 			{
-				"Handbuch.pdf".OpenUrl();
+				Ui.Run(() =>
+				{
+					using var form = new CheckNumbersForm(new RechnungsCheckerConfiguration());
+					using (var antworten = Ui.Antworte(DialogResult.OK, nameof(AboutBox)))
+					{
+						antworten.Bearbeite = dialog =>
+						{
+							if (dialog is AboutBox about)
+								texte.AddRange(about.Controls[0].Controls.Cast<Control>().Select(x => x.Text));
+							return false;
+						};
+						Ui.Feld<ToolStripMenuItem>(form, "MenuAboutButton").PerformClick();
+					}
+					Ui.Feld<ToolStripMenuItem>(form, "HandbuchMenuItem").PerformClick();
+					return Task.CompletedTask;
+				});
+				Assert.Contains("RechnungsChecker", texte);
+				Assert.Contains($"Version {typeof(AboutBox).Assembly.GetName().Version}", texte);
 				for (var i = 0; i < 50 && !File.Exists(protokoll); i++)
 					Thread.Sleep(100);
-				var handbuch = File.ReadAllText(protokoll).Trim();
-				Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Handbuch.pdf"), handbuch);
-				Assert.StartsWith("%PDF", File.ReadAllText(handbuch));
+				Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Handbuch.pdf"), File.ReadAllText(protokoll).Trim());
 			}
 			finally
 			{

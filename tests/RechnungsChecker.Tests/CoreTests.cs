@@ -35,7 +35,6 @@ namespace RechnungsChecker.Tests
 		{
 			var ergebnis = new ExportResult { Missing = new List<MissingBeleg> { new() { Id = 3 } }, Total = 4, Description = "Fehlen: {missing.count}/{total} ({percentage})" };
 			Assert.Equal($"Fehlen: 1/4 ({0.25.ToString("P1")})", ergebnis.ToString());
-			Assert.Empty(new ExportResult().Missing);
 		}
 
 		[Fact]

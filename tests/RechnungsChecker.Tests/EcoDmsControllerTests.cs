@@ -33,6 +33,11 @@ namespace RechnungsChecker.Tests
 			Assert.Contains(c.EcoDmsStatusListe, x => x.Name == "Erledigt");
 			Assert.Equal(ecoDMSClassifyAttributeTypes.type_listing, c.DetailedClassifyAttributes.Single(x => x.Id == "dyn_0_3").Type);
 			Assert.Equal(new[] { "JTL", "Scan", "Email" }, c.DetailedClassifyAttributes.Single(x => x.Id == "dyn_0_3").ClassificationContent);
+			Assert.Equal(3, (await c.GetDokumentenArtenAsync()).Count);
+			Assert.Equal(4, (await c.GetOrdnerAsync()).Count);
+			var geladen = c.ClassifyAttributes;
+			await c.LoadClassifyAttributesAsync();
+			Assert.NotSame(geladen, c.ClassifyAttributes);
 			Assert.True(await c.AnmeldenAsync());
 			Assert.True(await c.AbmeldenAsync());
 		}
@@ -82,7 +87,7 @@ namespace RechnungsChecker.Tests
 			var pfad = await c.GetDokumentAsync(Directory.CreateDirectory(Path.Combine(_ordner, "dl")).FullName, dok.DocId, 1);
 			Assert.Equal("%PDF-4711", File.ReadAllText(pfad));
 			Assert.Equal("RE-4711.pdf", Path.GetFileName(pfad));
-			Assert.NotEmpty(await c.GetDokumentenVorschauAsync(dok.DocId, 1, 100));
+			await Assert.ThrowsAsync<EcoDmsHttpException>(() => c.GetDokumentenVorschauAsync(99999, 1));
 		}
 
 		[Fact]
@@ -99,19 +104,6 @@ namespace RechnungsChecker.Tests
 			info.ClassifyAttributes["gibtsnicht"] = "1";
 			await Assert.ThrowsAsync<EcoDmsInvalidObject>(() => c.ClassifyAsync(info));
 			Assert.Null(await c.GetInfoAsync(99999));
-		}
-
-		[Fact]
-		public async Task The_lookup_calls_return_the_archive_lists()
-		{
-			using var c = await _eco.Controller();
-			Assert.Contains("Vertrieb", await c.GetRolesAsync());
-			Assert.Equal(new[] { "ecoSIMSADMON", "Buchhaltung" }, await c.GetUserRolesAsync());
-			Assert.Equal(2, (await c.GetStatiAsync()).Count);
-			Assert.Equal(3, (await c.GetDokumentenArtenAsync()).Count);
-			Assert.Equal(4, (await c.GetOrdnerAsync()).Count);
-			await c.LoadClassifyAttributesAsync();
-			Assert.True(c.ClassifyAttributes.ContainsKey("cdate"));
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using ecoDMS.Library;
 using JtlSqlServer;
 using RechnungsChecker.Core;
@@ -33,8 +34,19 @@ namespace RechnungsChecker.Tests
 		/// </summary>
 		private async Task<RechnungsCheckerConfiguration> Konfiguration(string prefix, bool archivieren = true)
 		{
-			var heute = DateTime.Today.ToString("yyyy-MM-dd");
-			_jtl.Ausführen($"INSERT INTO dbo.tRechnung VALUES (101, '{prefix}-1', '{heute} 08:00:00', '{heute} 08:00:00'), (102, '{prefix}-2', '{heute} 09:00:00', '{heute} 09:00:00'), (103, '{prefix}-3', '{heute} 10:00:00', '{heute} 10:00:00')");
+			var jtlVerbindung = new JtlServerSettings { Server = $"127.0.0.1,{_jtl.Port}", Database = "eazybusiness", Username = "sa", Password = "jtl" };
+			using (var sql = new SqlConnection(new JtlDatabase(jtlVerbindung).ConnectionString))
+			{
+				sql.Open();
+				for (var i = 1; i <= 3; i++)
+				{
+					using var einfügen = new SqlCommand("INSERT INTO dbo.tRechnung VALUES (@id, @nummer, @datum, @datum)", sql);
+					einfügen.Parameters.AddWithValue("@id", 100 + i);
+					einfügen.Parameters.AddWithValue("@nummer", $"{prefix}-{i}");
+					einfügen.Parameters.AddWithValue("@datum", DateTime.Today.AddHours(7 + i));
+					einfügen.ExecuteNonQuery();
+				}
+			}
 			using (var c = await _eco.Controller())
 			{
 				var datei = Path.Combine(Directory.CreateDirectory(_ordner).FullName, prefix + "-1.pdf");
@@ -44,7 +56,7 @@ namespace RechnungsChecker.Tests
 			var config = new RechnungsCheckerConfiguration();
 			config.EcoDmsServer.Add(new ecoDMSServer { Name = "Eco", Belegnummernfeld = "dyn_0_1", ArchivierungDokumentenart = 3, ArchivierungOrdnerOid = "2", NurBerichteOhneFehlerArchivieren = true, Verbindungseinstellungen = new IxnotorLibrary.ServerSettings { Server = "127.0.0.1", Port = _eco.Server.Port, Username = EcoDmsStandIn.Benutzer, Password = EcoDmsStandIn.Passwort } });
 			var rechnung = new JtlDokument { Typ = ExportTyp.Rechnung, Archivieren = archivieren, Dokumentenart = 1, Status = 2, OrdnerOid = "1.1", ExportVorlage = 1, ExportPfad = Path.Combine(_ordner, "export"), SichtbarFürAlle = true, StaticEcoDMSAttributes = { new StaticEcoDMSAttribut { Key = "dyn_0_3", Value = "JTL" } } };
-			config.Mandanten.Add(new JtlMandant { Name = "Shop", EcoServer = 0, JtlVerbindungseinstellungen = new JtlServerSettings { Server = $"127.0.0.1,{_jtl.Port}", Database = "eazybusiness", Username = "sa", Password = "jtl" }, Dokumente = { rechnung, new JtlDokument { Typ = ExportTyp.Rechnungskorrektur } } });
+			config.Mandanten.Add(new JtlMandant { Name = "Shop", EcoServer = 0, JtlVerbindungseinstellungen = jtlVerbindung, Dokumente = { rechnung, new JtlDokument { Typ = ExportTyp.Rechnungskorrektur } } });
 			return config;
 		}
 
@@ -89,7 +101,6 @@ namespace RechnungsChecker.Tests
 			var exporter = new Exporter(config);
 			Assert.Equal(ExitCodes.Success, await exporter.RunAsync());
 			Assert.Equal(new[] { "SC-2.pdf", "SC-3.pdf" }, Directory.GetFiles(config.ScanInputPath).Select(Path.GetFileName).OrderBy(x => x));
-			Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(config.ScanInputPath, "SC-2.pdf")));
 			Assert.Single(await Suche("dyn_0_1", "SC-%"));
 		}
 

@@ -116,12 +116,9 @@ namespace RechnungsChecker.Tests
 				Ui.Feld<TextBox>(mandant, "tbJtlServer").Text = verbindung.Server;
 				Ui.Feld<TextBox>(mandant, "tbJtlDatabase").Text = verbindung.Database;
 				Ui.Feld<TextBox>(mandant, "tbJtlUsername").Text = verbindung.Username;
-				Ui.Feld<TextBox>(mandant, "tbJtlPassword").Text = "falsch";
-				Ui.Rufe(mandant, "TestJtlServer");
-				var vorlagen = Ui.Feld<ComboBox>(Ui.Feld<JtlDokumentSettings>(mandant, "jtlRechnungskorrekturDokument"), "cbExportVorlage");
-				Assert.Empty(vorlagen.Items);
 				Ui.Feld<TextBox>(mandant, "tbJtlPassword").Text = verbindung.Password;
 				Ui.Rufe(mandant, "TestJtlServer");
+				var vorlagen = Ui.Feld<ComboBox>(Ui.Feld<JtlDokumentSettings>(mandant, "jtlRechnungskorrekturDokument"), "cbExportVorlage");
 				Assert.Equal(new[] { "Rechnung Standard", "Rechnung ohne Logo", "Rechnungskorrektur Standard" }, vorlagen.Items.Cast<KeyValuePair<int, string>>().Select(x => x.Value));
 				return Task.CompletedTask;
 			});

@@ -108,16 +108,15 @@ namespace RechnungsChecker.Tests
 				Assert.Contains(F<DataGridView>(rechnung, "dgvAttributeSelection").Rows.Cast<DataGridViewRow>(), r => r.Cells[0].Value.ToString() == "Quelle");
 				Waehle<EcoDMSDokumentenartenCL>(F<ComboBox>(rechnung, "cbDokumentenart"), x => x.Name == "Rechnung");
 				Waehle<EcoDMSOrdnerCL>(F<ComboBox>(rechnung, "cbOrdner"), x => x.OId == "1.1");
+				var gespeichert = form.GetSettings().Mandanten.Single();
+				Assert.Equal((1, "1.1"), (gespeichert.GetDokument(ExportTyp.Rechnung).Dokumentenart, gespeichert.GetDokument(ExportTyp.Rechnung).OrdnerOid));
+				Assert.Equal(ExportTyp.Rechnungskorrektur, gespeichert.Dokumente[1].Typ);
 
 				F<ListBox>(form, "lbEcoDms").SelectedIndex = 0;
 				Klicke(form, "tpEcoDms", "btnRemoveEcoDms");
 				Assert.Single(server.Items);
 				Assert.Equal(0, server.SelectedIndex);
-
-				var gespeichert = form.GetSettings().Mandanten.Single();
-				Assert.Equal(0, gespeichert.EcoServer);
-				Assert.Equal((1, "1.1"), (gespeichert.GetDokument(ExportTyp.Rechnung).Dokumentenart, gespeichert.GetDokument(ExportTyp.Rechnung).OrdnerOid));
-				Assert.Equal(ExportTyp.Rechnungskorrektur, gespeichert.Dokumente[1].Typ);
+				Assert.Equal(0, form.GetSettings().Mandanten.Single().EcoServer);
 				form.Hide();
 			});
 		}
