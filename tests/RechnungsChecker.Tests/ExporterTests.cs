@@ -1,6 +1,5 @@
 using System.Data.SqlClient;
 using ecoDMS.Library;
-using JtlSqlServer;
 using RechnungsChecker.Core;
 using RechnungsChecker.Core.Jtl;
 using RechnungsExporter;
@@ -14,13 +13,12 @@ namespace RechnungsChecker.Tests
 		private readonly EcoDmsStandIn _eco;
 		private readonly string _alterPfad = RechnungsCheckerConfiguration.BasePath;
 		private readonly string _ordner = Path.Combine(Path.GetTempPath(), "exporter-" + Guid.NewGuid().ToString("N"));
-		private readonly TdsStubServer _jtl = new(EcoDmsStandIn.FreierPort(), "sa", "jtl");
+		private readonly JtlStandIn _jtl = new();
 
 		public ExporterTests(EcoDmsStandIn eco)
 		{
 			_eco = eco;
 			RechnungsCheckerConfiguration.BasePath = _ordner;
-			_jtl.Start();
 		}
 
 		public void Dispose()
@@ -34,7 +32,7 @@ namespace RechnungsChecker.Tests
 		/// </summary>
 		private async Task<RechnungsCheckerConfiguration> Konfiguration(string prefix, bool archivieren = true)
 		{
-			var jtlVerbindung = new JtlServerSettings { Server = $"127.0.0.1,{_jtl.Port}", Database = "eazybusiness", Username = "sa", Password = "jtl" };
+			var jtlVerbindung = _jtl.Verbindung();
 			using (var sql = new SqlConnection(new JtlDatabase(jtlVerbindung).ConnectionString))
 			{
 				sql.Open();
