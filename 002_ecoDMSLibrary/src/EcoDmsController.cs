@@ -226,7 +226,7 @@ namespace ecoDMS.Library
 
 			try
 			{
-				var responseStream = await Client.GetStreamAsync("roles").ConfigureAwait(false);
+				using var responseStream = await Client.GetStreamAsync("roles").ConfigureAwait(false);
 				ecoRoles = await JsonSerializer.DeserializeAsync<List<string>>(responseStream);
 
 
@@ -249,7 +249,7 @@ namespace ecoDMS.Library
 		{
 			try
 			{
-				var responseStream = await Client.GetStreamAsync("status").ConfigureAwait(false);
+				using var responseStream = await Client.GetStreamAsync("status").ConfigureAwait(false);
 				var ecoStati = await JsonSerializer.DeserializeAsync<List<EcoDMSStatiCL>>(responseStream);
 
 				if (ecoStati == null)
@@ -274,7 +274,7 @@ namespace ecoDMS.Library
 			{
 				var nutze = NurUserRollen ? "userRoles" : "roles";
 
-				var responseStream = await Client.GetStreamAsync(nutze).ConfigureAwait(false);
+				using var responseStream = await Client.GetStreamAsync(nutze).ConfigureAwait(false);
 				var rollen = await JsonSerializer.DeserializeAsync<List<EcoDMSRollenCL>>(responseStream).ConfigureAwait(false);
 
 				if (rollen == null)
@@ -299,7 +299,7 @@ namespace ecoDMS.Library
 			List<EcoDMSDokumentenartenCL> ecoDokumentenarten = null;
 			try
 			{
-				var responseStream = await Client.GetStreamAsync("types").ConfigureAwait(false);
+				using var responseStream = await Client.GetStreamAsync("types").ConfigureAwait(false);
 				ecoDokumentenarten = await JsonSerializer.DeserializeAsync<List<EcoDMSDokumentenartenCL>>(responseStream);
 
 				if (ecoDokumentenarten == null)
@@ -321,7 +321,7 @@ namespace ecoDMS.Library
 		{
 			try
 			{
-				var responseStream = await Client.GetStreamAsync("folders").ConfigureAwait(false);
+				using var responseStream = await Client.GetStreamAsync("folders").ConfigureAwait(false);
 				var ecoOrdner = await JsonSerializer.DeserializeAsync<List<EcoDMSOrdnerCL>>(responseStream);
 
 				if (ecoOrdner == null)
@@ -367,17 +367,22 @@ namespace ecoDMS.Library
 		/// </summary>
 		public async Task<string> GetDokumentAsync(string zielpfad, int docId, int docVersion = 0)
 		{
-			var cts = new CancellationTokenSource();
+			using var cts = new CancellationTokenSource();
 			cts.CancelAfter(10000);
 			var token = cts.Token;
 
-			Client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/pdf"));
 			var ruecktask = $"document/{docId}";
 			// A version of 0 or less fetches the current document. Example: docId 12 with version
 			// 3 requests document/12/version/3.
 			if (docVersion > 0)
 				ruecktask += "/version/" + docVersion.ToString();
-			var response = await Client.GetAsync(ruecktask, token).ConfigureAwait(false);
+			// The PDF type is added to the client's accepted types for this request alone, so the
+			// shared headers neither grow nor change while other requests use them.
+			using var request = new HttpRequestMessage(HttpMethod.Get, ruecktask);
+			foreach (var typ in Client.DefaultRequestHeaders.Accept)
+				request.Headers.Accept.Add(typ);
+			request.Headers.Accept.Add(new MediaTypeWithQualityHeaderValue("application/pdf"));
+			var response = await Client.SendAsync(request, token).ConfigureAwait(false);
 
 			// Path.GetFileName drops any directory part of the header value, so the file lands
 			// directly in zielpfad. If the Content-Disposition header is missing, GetValues throws
@@ -389,7 +394,8 @@ namespace ecoDMS.Library
 				throw new InvalidDataException($"Ungültiger Dateiname für Dokument {docId}.");
 
 
-			using (var fs = new FileStream(Path.Combine(zielpfad, dateiName), FileMode.Append))
+			// An earlier download of the same document is replaced, not appended to.
+			using (var fs = new FileStream(Path.Combine(zielpfad, dateiName), FileMode.Create))
 			{
 				await response.Content.CopyToAsync(fs).ConfigureAwait(false);
 			}
@@ -404,7 +410,7 @@ namespace ecoDMS.Library
 		{
 			var suchergebnisse = new List<EcoDMSdocInfoCL>();
             {
-				var cts = new CancellationTokenSource();
+				using var cts = new CancellationTokenSource();
 				cts.CancelAfter(10000);
 				var token = cts.Token;
 

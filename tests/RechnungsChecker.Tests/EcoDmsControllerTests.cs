@@ -85,7 +85,10 @@ namespace RechnungsChecker.Tests
 			Assert.Empty(await c.EcoSucheDoksAsync(new List<EcoSearchFilter> { new() { ClassifyAttribut = "dyn_0_1", SearchOperator = "=", SearchValue = "RE-4711" }, new() { ClassifyAttribut = "cdate", SearchOperator = "<", SearchValue = heute } }));
 
 			var pfad = await c.GetDokumentAsync(Directory.CreateDirectory(Path.Combine(_ordner, "dl")).FullName, dok.DocId, 1);
+			// A second download into the same folder replaces the file and leaves the shared headers as they were.
+			Assert.Equal(pfad, await c.GetDokumentAsync(Path.Combine(_ordner, "dl"), dok.DocId, 1));
 			Assert.Equal("%PDF-4711", File.ReadAllText(pfad));
+			Assert.Equal("application/json", c.Client.DefaultRequestHeaders.Accept.Single().MediaType);
 			Assert.Equal("RE-4711.pdf", Path.GetFileName(pfad));
 			await Assert.ThrowsAsync<EcoDmsHttpException>(() => c.GetDokumentenVorschauAsync(99999, 1));
 		}
