@@ -279,6 +279,8 @@ namespace RechnungsChecker
             // Every early return below restores the text and the enabled state.
             ButtonCheckNummern.Text = "Lädt...";
             ButtonCheckNummern.Enabled = false;
+            // A run that checks nothing (no Mandant or document) must not show the last run's results.
+            _lastExportResults = [];
 
             // Wenn die Prüfung der JTL Rechnungen ausgewählt wurde
             if (CheckBoxJTLPrüfen.Checked)
@@ -318,7 +320,19 @@ namespace RechnungsChecker
                         // one, neither search can be built.
                         if (!string.IsNullOrWhiteSpace(ecoServer.Belegnummernfeld))
                         {
-                            _lastExportResults = await CheckJtl(mandant.JtlVerbindungseinstellungen, dokument, ecoController, ecoServer.Belegnummernfeld);
+                            // A JTL database that cannot be reached throws; the check ends with the
+                            // error like the other failures here.
+                            try
+                            {
+                                _lastExportResults = await CheckJtl(mandant.JtlVerbindungseinstellungen, dokument, ecoController, ecoServer.Belegnummernfeld);
+                            }
+                            catch (Exception ex)
+                            {
+                                MessageBox.Show($"Die JTL Prüfung konnte nicht ausgeführt werden!{Environment.NewLine}{ex.Message}", "Fehler beim Jtl Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                ButtonCheckNummern.Enabled = true;
+                                ButtonCheckNummern.Text = oldText;
+                                return;
+                            }
                         }
                         else
                         {
@@ -436,12 +450,12 @@ namespace RechnungsChecker
         /// </summary>
         private Task PrintBericht(ecoDMSServer ecoServer, EcoDmsController ecoDmsController)
         {
-            var dialog = new PrintDialog();
+            using var dialog = new PrintDialog();
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 var printer = new Printer(GeneriereBericht(_lastExportResults, ecoServer, ecoDmsController));
 
-                PrintDocument printDocument = new()
+                using PrintDocument printDocument = new()
                 {
                     PrinterSettings = dialog.PrinterSettings
                 };
@@ -546,7 +560,7 @@ namespace RechnungsChecker
                 var von = PickerZeitraumVon.Value;
                 var bis = PickerZeitraumBis.Value;
                 var dokumentenart = ComboBoxDokumentenArt.SelectedItem == null ? string.Empty : ((EcoDMSDokumentenartenCL)ComboBoxDokumentenArt.SelectedItem).Name;
-                var ordnerOid = ComboBoxOrdner.SelectedItem == null ? string.Empty : ((EcoDMSOrdnerCL)ComboBoxOrdner.SelectedItem).OId;
+                var ordnerOid = ComboBoxOrdner.SelectedItem == null ? Program._alleOrdner.OId : ((EcoDMSOrdnerCL)ComboBoxOrdner.SelectedItem).OId;
 
                 string ordnerPath = Program._alleOrdner.ToString();
 

@@ -162,12 +162,13 @@ public partial class EcoDmsServerSettings : UserControl, IValidatingControl, INa
                 var uri = new UriBuilder(url);
                 // Credentials are passed as one "user:password" string. Any exception while
                 // connecting ends as a null controller, so callers cannot tell an unreachable
-                // server from bad credentials.
+                // server from bad credentials; the cause is logged.
                 controller = await EcoDmsController.CreateAsync(uri.Uri,
                     connectionSettings.Username + ":" + connectionSettings.Password, _logger, 10);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _logger.Error(ex.Message);
                 controller = null;
             }
         }
@@ -233,6 +234,8 @@ public partial class EcoDmsServerSettings : UserControl, IValidatingControl, INa
     public Task LoadSettings(ecoDMSServer server)
     {
         _preloadServer = server;
+        // The new server is copied into the controls even when they were filled before.
+        _loaded = false;
         
         return LoadSettings();
     }
@@ -431,6 +434,7 @@ public partial class EcoDmsServerSettings : UserControl, IValidatingControl, INa
         else if(_loadingPanel != null)
         {
             Controls.Remove(_loadingPanel);
+            _loadingPanel.Dispose();
         }
     }
 }

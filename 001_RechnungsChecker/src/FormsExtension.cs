@@ -20,7 +20,7 @@ namespace RechnungsChecker
 				// Starting from the current width means the list is only ever widened here, never
 				// narrowed.
 				int newDropdownWidth = cb.DropDownWidth;
-				System.Drawing.Graphics g = cb.CreateGraphics();
+				using System.Drawing.Graphics g = cb.CreateGraphics();
 				System.Drawing.Font font = cb.Font;
 				// The scroll bar only appears when there are more entries than MaxDropDownItems,
 				// so its width is added only then, otherwise 0.

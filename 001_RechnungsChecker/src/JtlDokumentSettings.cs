@@ -199,6 +199,8 @@ public partial class JtlDokumentSettings : UserControl
             }
 
             cbOrdner.DisplayMember = "IxnotorDisplayName";
+            // Cleared first, so a second call after reconnecting does not list the folders twice.
+            cbOrdner.Items.Clear();
             cbOrdner.Items.Add(Program._alleOrdner);
             // Folders are listed in OId order. Each display path is built from the complete folder
             // list.

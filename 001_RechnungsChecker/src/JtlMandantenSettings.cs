@@ -78,7 +78,8 @@ namespace RechnungsChecker
         private void TestJtlServer()
         {
             var verbindung = GetCurrentServerSettings();
-            if (verbindung.IsValidServer())
+            // A preset without connection settings gives null, and there is nothing to test.
+            if (verbindung != null && verbindung.IsValidServer())
             {
                 // versuche die Verbindung zur JTL-Datenbank herzustellen
                 try
@@ -137,13 +138,14 @@ namespace RechnungsChecker
         public void LoadSettings(JtlMandant mandant)
         {
             _preloadMandant = mandant;
+            // The new Mandant is copied into the fields even when they were filled before.
+            _loaded = false;
             LoadSettings();
         }
 
         public void LoadSettings()
         {
-            // This runs only once. After _loaded is true, LoadSettings(mandant) only swaps
-            // _preloadMandant and copies nothing into the fields.
+            // This runs once for a preset; LoadSettings(mandant) sets a new one and runs it again.
             if (!_loaded && _preloadMandant != null)
             {
                 Loading(true);
@@ -330,6 +332,12 @@ namespace RechnungsChecker
                 // A server removed before the selected one moves the selected one up a place.
                 cbEcoServer.SelectedIndex = selected > removed ? selected - 1 : selected;
             }
+            // A Mandant not shown yet still holds its server as the preset's index, which moves the
+            // same way. A copy keeps the configuration the dialog was opened with as it is.
+            if (!_loaded && _preloadMandant != null && _preloadMandant.EcoServer >= removed)
+            {
+                _preloadMandant = new JtlMandant() { Name = _preloadMandant.Name, EcoServer = _preloadMandant.EcoServer == removed ? -1 : _preloadMandant.EcoServer - 1, JtlVerbindungseinstellungen = _preloadMandant.JtlVerbindungseinstellungen, Dokumente = _preloadMandant.Dokumente };
+            }
         }
 
         public void Loading(bool loading)
@@ -372,6 +380,7 @@ namespace RechnungsChecker
                 if (_loadingPanel != null)
                 {
                     Controls.Remove(_loadingPanel);
+                    _loadingPanel.Dispose();
                 }
                 // Every child is made visible again, whatever its visibility was before loading.
                 foreach (Control ctrl in Controls)

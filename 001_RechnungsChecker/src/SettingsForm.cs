@@ -76,9 +76,10 @@ Mit dieser Schaltfl\'e4che k\'f6nnen Sie eine Test-Email senden um zu sehen ob I
 
             JtlLayers.AfterItemSelected += (o, e) =>
             {
-                // The server list is refreshed each time a mandant is selected, before its
-                // settings are loaded.
-                e.SetEcoServers(EcoLayers.GetLayers());
+                // The server list is filled before a mandant's settings are loaded. Once loaded, the
+                // server events keep it up to date; filling it again would drop the chosen server.
+                if (!e._loaded)
+                    e.SetEcoServers(EcoLayers.GetLayers());
                 e.LoadSettings();
             };
         }

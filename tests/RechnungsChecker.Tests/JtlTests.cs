@@ -37,12 +37,12 @@ namespace RechnungsChecker.Tests
 
 		public void Dispose() => RechnungsCheckerConfiguration.BasePath = _alterPfad;
 
-		private RechnungsCheckerConfiguration Konfiguration(int ecoPort)
+		private RechnungsCheckerConfiguration Konfiguration(int ecoPort, string jtlPasswort = "jtl")
 		{
 			var config = new RechnungsCheckerConfiguration();
 			config.EcoDmsServer.Add(new ecoDMSServer { Name = "Eco", Belegnummernfeld = "dyn_0_1", Verbindungseinstellungen = new IxnotorLibrary.ServerSettings { Server = "127.0.0.1", Port = ecoPort, Username = EcoDmsStandIn.Benutzer, Password = EcoDmsStandIn.Passwort } });
 			var dokument = new JtlDokument { Typ = ExportTyp.Rechnung, Dokumentenart = 1, OrdnerOid = "1.1", Status = 1, ExportVorlage = 1, ExportPfad = Path.GetTempPath() };
-			config.Mandanten.Add(new JtlMandant { Name = "Shop", EcoServer = 0, JtlVerbindungseinstellungen = _jtl.Verbindung(), Dokumente = { dokument, new JtlDokument { Typ = ExportTyp.Rechnungskorrektur } } });
+			config.Mandanten.Add(new JtlMandant { Name = "Shop", EcoServer = 0, JtlVerbindungseinstellungen = _jtl.Verbindung(jtlPasswort), Dokumente = { dokument, new JtlDokument { Typ = ExportTyp.Rechnungskorrektur } } });
 			return config;
 		}
 
@@ -88,21 +88,29 @@ namespace RechnungsChecker.Tests
 		}
 
 		[Fact]
-		public void A_Mandant_whose_ecoDMS_server_cannot_be_reached_shows_the_error()
+		public void A_Mandant_whose_servers_cannot_be_reached_shows_the_error()
 		{
 			Ui.Run(async () =>
 			{
-				var form = new CheckNumbersForm(Konfiguration(EcoDmsStandIn.FreierPort()));
-				form.Show();
-				Ui.Feld<CheckBox>(form, "CheckBoxJTLPrüfen").Checked = true;
-				Ui.Feld<ComboBox>(form, "cbJtlMandant").SelectedIndex = 0;
-				Ui.Feld<RadioButton>(form, "RadioJtlBelegartRechnung").Checked = true;
-				using var antworten = Ui.Antworte(DialogResult.OK);
-				Ui.Feld<Button>(form, "ButtonCheckNummern").PerformClick();
-				await Ui.Until(() => antworten.Titel.Count > 0);
-				Assert.Equal("Fehler beim ecoDMS Server", antworten.Titel.Single());
-				Assert.Empty(Ui.Feld<ListBox>(form, "ListBoxFehlendeBelege").Items);
-				form.Hide();
+				foreach (var (config, titel) in new[] { (Konfiguration(EcoDmsStandIn.FreierPort()), "Fehler beim ecoDMS Server"), (Konfiguration(_eco.Server.Port, "falsch"), "Fehler beim Jtl Server") })
+				{
+					var form = new CheckNumbersForm(config);
+					form.Show();
+					Ui.Feld<CheckBox>(form, "CheckBoxJTLPrüfen").Checked = true;
+					Ui.Feld<ComboBox>(form, "cbJtlMandant").SelectedIndex = 0;
+					Ui.Feld<RadioButton>(form, "RadioJtlBelegartRechnung").Checked = true;
+					var pruefen = Ui.Feld<Button>(form, "ButtonCheckNummern");
+					var text = pruefen.Text;
+					using var antworten = Ui.Antworte(DialogResult.OK);
+					pruefen.PerformClick();
+					await Ui.Until(() => antworten.Titel.Count > 0);
+					Assert.Equal(titel, antworten.Titel.Single());
+					Assert.Empty(Ui.Feld<ListBox>(form, "ListBoxFehlendeBelege").Items);
+					// The check can be started again.
+					await Ui.Until(() => pruefen.Enabled);
+					Assert.Equal(text, pruefen.Text);
+					form.Hide();
+				}
 			});
 		}
 

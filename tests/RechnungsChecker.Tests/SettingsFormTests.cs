@@ -111,13 +111,48 @@ namespace RechnungsChecker.Tests
 				var gespeichert = form.GetSettings().Mandanten.Single();
 				Assert.Equal((1, "1.1"), (gespeichert.GetDokument(ExportTyp.Rechnung).Dokumentenart, gespeichert.GetDokument(ExportTyp.Rechnung).OrdnerOid));
 				Assert.Equal(ExportTyp.Rechnungskorrektur, gespeichert.Dokumente[1].Typ);
+				var ordner = F<ComboBox>(rechnung, "cbOrdner");
+				var ordnerAnzahl = ordner.Items.Count;
+				// Showing another Mandant and this one again keeps the chosen server.
+				Klicke(form, "tpJtl", "btnAddMandant");
+				F<ListBox>(form, "lbMandanten").SelectedIndex = 0;
+				Assert.Equal(1, server.SelectedIndex);
 
 				F<ListBox>(form, "lbEcoDms").SelectedIndex = 0;
 				Klicke(form, "tpEcoDms", "btnRemoveEcoDms");
 				Assert.Single(server.Items);
 				Assert.Equal(0, server.SelectedIndex);
-				Assert.Equal(0, form.GetSettings().Mandanten.Single().EcoServer);
+				Assert.Equal(0, form.GetSettings().Mandanten[0].EcoServer);
+				// The server, now first, is loaded into the documents again without listing a folder twice.
+				await Ui.Until(() => ordner.SelectedItem == null);
+				Assert.Equal(ordnerAnzahl, ordner.Items.Count);
 				form.Hide();
+			});
+		}
+
+		[Fact]
+		public void A_saved_Mandant_without_connection_follows_its_server_when_an_earlier_one_is_removed()
+		{
+			Ui.Run(async () =>
+			{
+				var config = new RechnungsCheckerConfiguration();
+				foreach (var name in new[] { "Erster", "Zweiter" })
+					config.EcoDmsServer.Add(new ecoDMSServer { Name = name, Verbindungseinstellungen = new IxnotorLibrary.ServerSettings { Server = "127.0.0.1", Port = _eco.Server.Port, Username = EcoDmsStandIn.Benutzer, Password = EcoDmsStandIn.Passwort } });
+				config.Mandanten.Add(new JtlMandant { Name = "Shop", EcoServer = 1 });
+				var form = new SettingsForm(config);
+				form.Show();
+				F<ListBox>(form, "lbEcoDms").SelectedIndex = 0;
+				Klicke(form, "tpEcoDms", "btnRemoveEcoDms");
+
+				F<TabControl>(form, "tcTabs").SelectedTab = F<TabPage>(form, "tpJtl");
+				F<ListBox>(form, "lbMandanten").SelectedIndex = 0;
+				var mandant = form.JtlLayers.GetLayers().Single();
+				Assert.Equal("Shop", mandant.DisplayName);
+				Assert.Equal("[1] Zweiter (127.0.0.1:" + _eco.Server.Port + ")", F<ComboBox>(mandant, "cbEcoServer").SelectedItem);
+				Assert.Equal(0, form.GetSettings().Mandanten.Single().EcoServer);
+				Assert.Equal(1, config.Mandanten.Single().EcoServer);
+				form.Hide();
+				await Task.CompletedTask;
 			});
 		}
 

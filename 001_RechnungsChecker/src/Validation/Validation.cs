@@ -157,6 +157,7 @@ namespace Validation
             if (!_validations.ContainsKey(control)) // If the given control is not an existing key in the dictionary...
             {
                 _validations.Add(control, new List<ValidationData>()); // Add a new key with an empty collection of validations.
+                control.Disposed += (o, e) => control.RemoveValidation(); // A disposed control's rules go with it.
             }
             // The message is captured once and never changes; only isValid is evaluated again on
             // each Validating event.
@@ -193,6 +194,7 @@ namespace Validation
             if (!_validations.ContainsKey(control)) // If the given control is not an existing key in the dictionary...
             {
                 _validations.Add(control, new List<ValidationData>()); // Add a new key with an empty collection of validations.
+                control.Disposed += (o, e) => control.RemoveValidation(); // A disposed control's rules go with it.
             }
             _validations[control].Add(new ValidationData(isValid)); // Add the new validation to it's collection of validations.
             control.CausesValidation = true; // Set "CausesValidation" to true by default when adding a new validation.
